@@ -1,0 +1,9 @@
+// Stand-in for the AdMob plug-in: an ad service that shows no ad.
+public class AdmobAd {
+	static readonly AdmobAd instance = new AdmobAd();
+
+	public static AdmobAd Instance() { return instance; }
+	public void HideBannerAd() { }
+	public void LoadInterstitialAd(bool show) { }
+	public void ShowInterstitialAd() { }
+}
