@@ -72,6 +72,7 @@ public class inGameUI : MonoBehaviour
     {
         warningMenu.SetActive(false);
         warningMenu.SetActive(true);
+        warningText.text = msg;
     }
 
     public void victory(int bk, int ek, int fs)

@@ -73,6 +73,10 @@ public class enemyMover : MonoBehaviour {
 			{
 				gm.GetComponent<inGameUI>().failure();
 			}
+			else
+				gm.GetComponent<objectivesManager>().incrementKills(gameObject.tag);
+			if((Application.loadedLevelName == "Mission Two" && gameObject.tag == "Bomber") || (Application.loadedLevelName == "Mission Three" && gameObject.tag == "Enemy"))
+				gm.GetComponent<objectivesManager>().incrementObjectives();
 			Destroy(gameObject);
 		}
 	}

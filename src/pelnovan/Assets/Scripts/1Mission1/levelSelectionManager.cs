@@ -79,7 +79,7 @@ public class levelSelectionManager : MonoBehaviour {
 	}
 	public void levelSelect(int i){
 
-		if(i!=0){
+		if(i!=0 && i <= missions.Length){
 			mission.sprite = missions [i-1];
 		}
 
