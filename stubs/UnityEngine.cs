@@ -114,9 +114,7 @@ namespace UnityEngine {
 		// OnEnable for an object that becomes active and for its active children.
 		internal static void Enable(GameObject g) {
 			if (building || !g.activeInHierarchy) return;
-			foreach (var o in objects.ToArray())
-				if (o.activeInHierarchy && Under(o, g))
-					foreach (var b in o.components.OfType<MonoBehaviour>().ToArray()) Call(b, "OnEnable");
+			foreach (var b in Scripts()) if (Under(b.gameObject, g)) Call(b, "OnEnable");
 		}
 
 		static bool Under(GameObject o, GameObject g) {
