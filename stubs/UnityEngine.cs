@@ -76,6 +76,8 @@ namespace UnityEngine {
 			}
 			drawn.Clear();
 			Send("OnGUI");
+			Input.lastKeys.Clear();
+			Input.lastKeys.UnionWith(Input.keys);
 			foreach (var o in doomed) { Kill(o); objects.Remove(o); }
 			doomed.Clear();
 			invokes.RemoveAll(v => !v.owner);
@@ -356,12 +358,13 @@ namespace UnityEngine {
 
 	// Set by the host for a frame.
 	public static class Input {
-		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
 		public static bool mouseDown, mouseUp;
 		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 	}

@@ -32,8 +32,12 @@ public class JobTests {
 		Assert.Contains("Menu/iOffBtn:", screen);
 		Assert.Contains("Menu/settingsBox:", screen);
 		Assert.DoesNotContain("Menu/sound:", screen);
-		Do("key Escape");
+		int ads = AdmobAd.Instance().shown;
+		Input.keys.Add(KeyCode.Escape);
+		Do("wait 0.1");
+		Input.keys.Clear();
 		Assert.Contains("Menu/quitBox:", Game.Show());
+		Assert.Equal(ads + 1, AdmobAd.Instance().shown);
 		Do("click Menu buttPlug No", "click Menu buttPlug Plug 2");
 		screen = Game.Show();
 		Assert.DoesNotContain("quitBox", screen);
@@ -193,6 +197,16 @@ public class JobTests {
 		Assert.Equal(20, spawner.pool.Count(p => p && !p.activeSelf && p.transform.position.z == -150));
 		Do("click Manager buttPlug Start", "wait 2.1");
 		Assert.Single(spawner.pool, p => p.activeSelf);
+		// A new pool whose every roll lands in the middle band.
+		foreach (var (level, tag) in new[] { ("Mission Two", "Bomber"), ("Mission Three", "Ally") }) {
+			Game.Start(level);
+			spawner = Get<SpawnManager>("Spawner");
+			spawner.notEnemies = Enumerable.Repeat(spawner.notEnemies[0], 100).ToArray();
+			spawner.percentage = new[] { 0, 100 };
+			spawner.poolSize = 1;
+			Do("click Manager buttPlug Start", "wait 4.1");
+			Assert.Equal(tag, spawner.pool.Single().tag);
+		}
 	}
 
 	[Fact]

@@ -122,7 +122,7 @@ public class SpawnManager : MonoBehaviour {
 				if(Application.loadedLevelName == "Mission One"){
 					if(poolCounter < 1)
 					{
-						spawnNow = normalEnemies[num];
+						spawnNow = normalEnemies[Random.Range(0, normalEnemies.Length)];
 					}
 					else
 						spawnNow = notEnemies[num];
@@ -130,11 +130,13 @@ public class SpawnManager : MonoBehaviour {
 				else if(Application.loadedLevelName == "Mission Two"){
 					if(poolCounter == 1)
 					{
-						spawnNow = heavyEnemies[num];
+						spawnNow = heavyEnemies[Random.Range(0, heavyEnemies.Length)];
 					}
 					else
 						spawnNow = notEnemies[num];
 				}
+				else
+					spawnNow = notEnemies[num];
 			}
 			else if(rand >= percentage[1])
 			{

@@ -55,7 +55,7 @@ public class menuScript : MonoBehaviour {
 		AdmobAd.Instance().LoadInterstitialAd(true);
 	}
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			quitBox.SetActive (true);
 			interstitial();
 		}
