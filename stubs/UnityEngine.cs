@@ -356,7 +356,7 @@ namespace UnityEngine {
 		public TouchPhase phase;
 	}
 
-	// Set by the host for a frame.
+	// Set by the host for a frame; lastKeys, the keys held in the frame before, by the engine.
 	public static class Input {
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
 		public static bool mouseDown, mouseUp;
