@@ -12,26 +12,26 @@ public class RecoilScript : MonoBehaviour {
 		originalPos = transform.localPosition;
 	}
 
-	bool r = false;
+	bool recoiling = false;
 
 	void Update()
 	{
-		if (r) {
+		if (recoiling) {
 			currentPos = transform.localPosition;
 						currentPos.z += incrementZ;
 			transform.localPosition = currentPos;
 			if(currentPos.z > originalPos.z)
 			{
-				r = false;
+				recoiling = false;
 			}			
 		}
 	}
 
 	public void Recoiler()
 	{
-		Vector3 jizz = transform.localPosition;
-		jizz.z = originalPos.z - recoilZ;
-		transform.localPosition = jizz;
-		r = true;
+		Vector3 recoiledPos = transform.localPosition;
+		recoiledPos.z = originalPos.z - recoilZ;
+		transform.localPosition = recoiledPos;
+		recoiling = true;
 	}
 }

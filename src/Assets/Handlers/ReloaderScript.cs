@@ -28,8 +28,8 @@ public class ReloaderScript : MonoBehaviour {
 			gameObject.SetActive (false);
 		else 
 		{
-			float cheese = timer - Time.time;
-			txt.text = cheese.ToString("0.0");
+			float timeLeft = timer - Time.time;
+			txt.text = timeLeft.ToString("0.0");
 		}
 	      
 	}

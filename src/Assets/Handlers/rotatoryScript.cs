@@ -7,7 +7,7 @@ public class rotatoryScript : MonoBehaviour {
 	public Vector3 theClamp;
 
 	Vector3 mouseLastFramePosition;
-	Vector3 eulerShit;
+	Vector3 clampedEuler;
 
 	int touchID = -1;
 
@@ -72,20 +72,20 @@ public class rotatoryScript : MonoBehaviour {
 
 	public void clamper()
 	{
-		eulerShit = transform.localRotation.eulerAngles;
+		clampedEuler = transform.localRotation.eulerAngles;
 
-		if (eulerShit.x < 180)
-			eulerShit.x = Mathf.Clamp (eulerShit.x, 0, theClamp.x);
+		if (clampedEuler.x < 180)
+			clampedEuler.x = Mathf.Clamp (clampedEuler.x, 0, theClamp.x);
 		else
-			eulerShit.x = Mathf.Clamp (eulerShit.x, 360 - theClamp.x, 360);
+			clampedEuler.x = Mathf.Clamp (clampedEuler.x, 360 - theClamp.x, 360);
 
-		if (eulerShit.y < 180)
-			eulerShit.y = Mathf.Clamp (eulerShit.y, 0, theClamp.y);
+		if (clampedEuler.y < 180)
+			clampedEuler.y = Mathf.Clamp (clampedEuler.y, 0, theClamp.y);
 		else
-			eulerShit.y = Mathf.Clamp (eulerShit.y, 360 - theClamp.y, 360);
+			clampedEuler.y = Mathf.Clamp (clampedEuler.y, 360 - theClamp.y, 360);
 
-		eulerShit.z = 0;
+		clampedEuler.z = 0;
 
-		transform.localRotation = Quaternion.Euler (eulerShit);
+		transform.localRotation = Quaternion.Euler (clampedEuler);
 	}
 }

@@ -38,10 +38,10 @@ public class levelSelectionManager : MonoBehaviour {
 			sound.SetActive(false);
 		}
 
-		TorridexStudios ();
+		setMissionButtons ();
 
 	}
-	void TorridexStudios(){
+	void setMissionButtons(){
 
 		for(int i=0 ; i < missionsL.Length ; i ++){
 
