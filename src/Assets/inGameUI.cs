@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 public class inGameUI : MonoBehaviour
 {
@@ -77,8 +76,7 @@ public class inGameUI : MonoBehaviour
 
     public void victory(int bk, int ek, int fs)
     {
-        int d = PlayerPrefs.GetInt("Reward", 0);
-        base.GetComponent<transactionManager>().deposit(d);
+        GetComponent<transactionManager>().deposit(PlayerPrefs.GetInt("Reward", 0));
         if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
             EndingMusic.SetActive(true);
@@ -87,14 +85,11 @@ public class inGameUI : MonoBehaviour
         {
             EndingMusic.SetActive(false);
         }
-        int num = PlayerPrefs.GetInt("Mission");
-        num++;
-        PlayerPrefs.SetInt("Mission " + num, 1);
+        PlayerPrefs.SetInt("Mission " + (PlayerPrefs.GetInt("Mission") + 1), 1);
         eBomber.text += bk;
         eEnemy.text += ek;
         efriend.text += fs;
-        int d2 = bk * 50 + ek * 10 + fs * 20;
-        eScore.text += d2;
+        eScore.text += bk * 50 + ek * 10 + fs * 20;
         Time.timeScale = 0.0001f;
         victoryMenu.SetActive(true);
     }

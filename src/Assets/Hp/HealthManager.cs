@@ -68,9 +68,9 @@ public class HealthManager : MonoBehaviour {
 
 	void setOpac ()
 	{
-		float currentPercent = ((float)health / ((float)maxhealth) * 100);
+		float currentPercent = (float)health / maxhealth * 100;
 		currentPercent = 100 - currentPercent;
-		currentPercent = currentPercent / 100 * 1;
+		currentPercent = currentPercent / 100;
 		temp = dirt.color;
 		temp.a = currentPercent;
 		dirt.color = temp;
